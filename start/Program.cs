@@ -116,7 +116,7 @@ public static class Host
         MethodInfo method = words.Length == 1
             ? script.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
             : null;
-        if (method == null || method.GetParameters().Length > 0) return $"nothing in {Engine.SceneName} answers to \"{command}\"";
+        if (method == null) return $"nothing in {Engine.SceneName} answers to \"{command}\"";
         method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
         return null;
     }
