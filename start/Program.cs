@@ -94,20 +94,18 @@ public static class Host
         if (words.Length == 2)
         {
             bool isNumber = float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float number);
-            Toggle toggle = GameObject.Find(words[0])?.GetComponent<Toggle>();
-            Slider slider = GameObject.Find("Slider")?.GetComponent<Slider>();
             if (words[0] == "wait" && isNumber)
             {
                 Engine.Advance(number);
                 return null;
             }
-            if (words[0] == "slider" && isNumber && slider != null)
+            if (words[0] == "slider" && isNumber && GameObject.Find("Slider")?.GetComponent<Slider>() is Slider slider)
             {
                 slider.value = number;
                 ((AdjManager)script).SliderChange();
                 return null;
             }
-            if (toggle != null && (words[1] == "on" || words[1] == "off"))
+            if ((words[1] == "on" || words[1] == "off") && GameObject.Find(words[0])?.GetComponent<Toggle>() is Toggle toggle)
             {
                 toggle.isOn = words[1] == "on";
                 return null;
