@@ -173,6 +173,9 @@ public class DrillTests
         Assert.Equal(2, AudioSource.Played.Count);
         Run("PushStopButton", "wait 4", "wait 10");
         Assert.Empty(AudioSource.Played);
+        // A second press, or a restart within the wait, replaces the running loop.
+        Run("PushAutoButton", "wait 1", "PushStopButton", "PushAutoButton", "PushAutoButton", "wait 2");
+        Assert.Single(AudioSource.Played);
     }
 
     [Fact]

@@ -23,7 +23,12 @@ namespace UnityEngine
     {
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.Run(routine);
+            Engine.Run(this, routine);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.Stop(this);
         }
     }
 
@@ -172,6 +177,7 @@ namespace UnityEngine
 
         sealed class Coroutine
         {
+            public MonoBehaviour Owner;
             public IEnumerator Body;
             public double ResumeAt;
         }
@@ -191,11 +197,16 @@ namespace UnityEngine
             }
         }
 
-        internal static void Run(IEnumerator body)
+        internal static void Run(MonoBehaviour owner, IEnumerator body)
         {
-            Coroutine coroutine = new Coroutine { Body = body };
+            Coroutine coroutine = new Coroutine { Owner = owner, Body = body };
             coroutines.Add(coroutine);
             Resume(coroutine);
+        }
+
+        internal static void Stop(MonoBehaviour owner)
+        {
+            coroutines.RemoveAll(coroutine => coroutine.Owner == owner);
         }
 
         static void Resume(Coroutine coroutine)

@@ -293,6 +293,7 @@ public class AdjManager : MonoBehaviour
     public void PushAutoButton()
     {
         pauseFlg = false;
+        StopAllCoroutines();
         StartCoroutine(GetLloop());
     }
 
