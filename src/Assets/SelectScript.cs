@@ -71,15 +71,13 @@ public class SelectScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        int flgY;
-        float str0;
+        float panelY;
         int flgResume;
-        flgY = TitleScript.SelectData[0];
-        str0 = (float)TitleScript.SelectData[1];
+        panelY = TitleScript.SelectData[1];
         flgResume = TitleScript.SelectData[2];
 
         TitleScript.SelectData[2] = 1;
-        panelPages.transform.localPosition = new Vector3(0f, str0, 0f);
+        panelPages.transform.localPosition = new Vector3(0f, panelY, 0f);
         if(flgResume != 0)  //ゲーム再開時
         {
             flg0 = PlayerPrefs.GetInt("textFlg");     //読みこみ
