@@ -152,11 +152,9 @@ public class AdjManager : MonoBehaviour
         {
             case 0:
                 if (flg0 == 0) {
-                    Sprite sprite = Resources.Load<Sprite>("Images/Bunka/Adj" + dspNo[num1]);
-                    ImagePic.sprite = sprite;
+                    ImagePic.sprite = Resources.Load<Sprite>("Images/Bunka/Adj" + dspNo[num1]);
                 } else {
-                    Sprite sprite = Resources.Load<Sprite>("Images/Minna/Adj" + dspNo[num1]);
-                    ImagePic.sprite = sprite;
+                    ImagePic.sprite = Resources.Load<Sprite>("Images/Minna/Adj" + dspNo[num1]);
                 }
                 Gokan = spltTxt1[dspNo[num1]];
                 dataText0.GetComponent<Text>().text = spltTxt0[dspNo[num1]];
