@@ -28,7 +28,7 @@ public class AdjManager : MonoBehaviour
     public Sprite Adj81, Adj82, Adj83, Adj84, Adj85, Adj86, Adj87, Adj88;
     private int[] tempNo = new int[90];
     private int[] dspNo = new int[90];
-    private int num1, flg0, flg1, flg2, flgi, flgn;
+    private int current, flg0, step, kind, flgi, flgn;
     bool soundFlg = true;
     private bool pauseFlg;
 
@@ -127,15 +127,15 @@ public class AdjManager : MonoBehaviour
         sFxs[9, 1] = " だ"; sFxs[9, 2] = " だった"; sFxs[9, 3] = " じゃない"; sFxs[9, 4] = " じゃなかった";
         sFxs[10, 1] = " だ"; sFxs[10, 2] = " だった"; sFxs[10, 3] = " ではない"; sFxs[10, 4] = " ではなかった";
 
-        num1 = 1; flg1 = 0; flg2 = 0;
+        current = 1; step = 0; kind = 0;
         adSource = this.gameObject.GetComponent<AudioSource>();
         adSource.clip = abc;
         spdTime = 1.0f;
-        dataText7.GetComponent<Text>().text = dspKind + "【" + spltTxt2[dspNo[num1]] + "】課 " + "No." + dspNo[num1];
-        dataText9.GetComponent<Text>().text = ((CountJ - num1 + 1).ToString()) + " counts";
+        dataText7.GetComponent<Text>().text = dspKind + "【" + spltTxt2[dspNo[current]] + "】課 " + "No." + dspNo[current];
+        dataText9.GetComponent<Text>().text = ((CountJ - current + 1).ToString()) + " counts";
     }
 
-    IEnumerator GetLloop()
+    IEnumerator AutoLoop()
     {
         while (true) {
             if (pauseFlg) {
@@ -148,60 +148,60 @@ public class AdjManager : MonoBehaviour
 
     void OnTimer()
     {
-        switch (flg1)
+        switch (step)
         {
             case 0:
                 if (flg0 == 0) {
-                    ImagePic.sprite = Resources.Load<Sprite>("Images/Bunka/Adj" + dspNo[num1]);
+                    ImagePic.sprite = Resources.Load<Sprite>("Images/Bunka/Adj" + dspNo[current]);
                 } else {
-                    ImagePic.sprite = Resources.Load<Sprite>("Images/Minna/Adj" + dspNo[num1]);
+                    ImagePic.sprite = Resources.Load<Sprite>("Images/Minna/Adj" + dspNo[current]);
                 }
-                Gokan = spltTxt1[dspNo[num1]];
-                dataText0.GetComponent<Text>().text = spltTxt0[dspNo[num1]];
+                Gokan = spltTxt1[dspNo[current]];
+                dataText0.GetComponent<Text>().text = spltTxt0[dspNo[current]];
                 dataText1.GetComponent<Text>().text = Gokan;
                 dataText2.GetComponent<Text>().text = ""; dataText3.GetComponent<Text>().text = "";
                 dataText4.GetComponent<Text>().text = ""; dataText7.GetComponent<Text>().text = "";
                 KindOfadjective();
-                flg1++;
+                step++;
                 break;
             case 1:
-                flg1++;
+                step++;
                 dataText1.GetComponent<Text>().text = Gokan + sfx1;
                 break;
             case 2:
-                if (flg0 == 0) { if (dspNo[num1] == 34) { Gokan = "　よ"; } if (dspNo[num1] == 64) { Gokan = "気持ちが よ"; } }
+                if (flg0 == 0) { if (dspNo[current] == 34) { Gokan = "　よ"; } if (dspNo[current] == 64) { Gokan = "気持ちが よ"; } }
                 else {
-                    if (dspNo[num1] == 5) { Gokan = "　よ"; } if (dspNo[num1] == 53) { Gokan = "(天気が)よ"; } if (dspNo[num1] == 66) { Gokan = "頭が よ"; }
-                    if (dspNo[num1] == 74) { Gokan = "調子が よ"; } if (dspNo[num1] == 76) { Gokan = "体に よ"; }
+                    if (dspNo[current] == 5) { Gokan = "　よ"; } if (dspNo[current] == 53) { Gokan = "(天気が)よ"; } if (dspNo[current] == 66) { Gokan = "頭が よ"; }
+                    if (dspNo[current] == 74) { Gokan = "調子が よ"; } if (dspNo[current] == 76) { Gokan = "体に よ"; }
                 }
                 dataText2.GetComponent<Text>().text = Gokan + sfx2;
-                flg1++;
+                step++;
                 break;
             case 3:
                 dataText3.GetComponent<Text>().text = Gokan + sfx3;
-                flg1++;
+                step++;
                 break;
             case 4:
                 dataText4.GetComponent<Text>().text = Gokan + sfx4;
-                flg1 = 0; num1++;
+                step = 0; current++;
                 break;
         }
         if (soundFlg == true) {
             adSource.Play();
         }
-        if (CountJ + 1 <= num1)
+        if (CountJ + 1 <= current)
         {
             pauseFlg = true;
             dataText9.GetComponent<Text>().text = "End";
-            num1 = 1; flg1 = 0;
-            dataText9.GetComponent<Text>().text = ((CountJ - num1 + 1).ToString()) + " counts";
+            current = 1; step = 0;
+            dataText9.GetComponent<Text>().text = ((CountJ - current + 1).ToString()) + " counts";
         }
     }
 
     void KindOfadjective()
     {
-        flg2 = (int.Parse(spltTxt7[dspNo[num1]]));
-        switch (flg2)
+        kind = (int.Parse(spltTxt7[dspNo[current]]));
+        switch (kind)
         {
             case 0:
                 sfx1 = sFxs[flgi, 1];
@@ -242,8 +242,8 @@ public class AdjManager : MonoBehaviour
                 }
                 break;
         }
-        dataText7.GetComponent<Text>().text = dspKind + "【" + spltTxt2[dspNo[num1]] + "】課 " + "No." + dspNo[num1];
-        dataText9.GetComponent<Text>().text = ((CountJ - num1 + 1).ToString()) + " counts";
+        dataText7.GetComponent<Text>().text = dspKind + "【" + spltTxt2[dspNo[current]] + "】課 " + "No." + dspNo[current];
+        dataText9.GetComponent<Text>().text = ((CountJ - current + 1).ToString()) + " counts";
     }
 
     void reFillNo()
@@ -292,7 +292,7 @@ public class AdjManager : MonoBehaviour
     {
         pauseFlg = false;
         StopAllCoroutines();
-        StartCoroutine(GetLloop());
+        StartCoroutine(AutoLoop());
     }
 
     public void PushStepButton()
@@ -320,8 +320,8 @@ public class AdjManager : MonoBehaviour
 
     public void PushClrButton()
     {
-        num1 = 1; flg1 = 0;
-        dataText9.GetComponent<Text>().text = ((CountJ - num1 + 1).ToString()) + " counts";
+        current = 1; step = 0;
+        dataText9.GetComponent<Text>().text = ((CountJ - current + 1).ToString()) + " counts";
     }
 
     public void PushSetButton()
